@@ -160,8 +160,8 @@ public class MainGAMEScript : MonoBehaviour {
 		// Only patient 3 gets the Lips overlay.
 		if (a == 3)
 			Lips.SetActive (true);
-		// Saves the picked patient number under the "renrevik" key.
-		PlayerPrefs.SetInt ("renrevik", a);
+		// Saves the picked patient number under the "PlayerChoice" key that the tools read.
+		PlayerPrefs.SetInt ("PlayerChoice", a);
 		PlayerPrefs.Save ();
 		pipeFUN ();
 		StopCoroutine (startcoo());
