@@ -77,7 +77,7 @@ public static class Commands
 
 	/// <summary>Pointer down on the tool and held 1 s, moved onto the target for the given time, then released.</summary>
 	static void Drag (string toolName, string targetName, float seconds) {
-		GameObject tool = Find (toolName), target = Find (targetName);
+		GameObject tool = Find (toolName), target = tool == null ? null : Find (targetName);
 		if (tool == null || target == null)
 			return;
 		DragingScript draging = tool.GetComponent<DragingScript> ();

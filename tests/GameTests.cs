@@ -109,7 +109,10 @@ public class GameTests
 		Start ();
 		Play ("press MenuManager PLAy_BTN", "wait 4");
 		Assert.True (Saw ("Play chosse_your_patient"));
-		Assert.True (Count ("SetActive true") >= 2 && log.Where (l => l.Contains ("/EyeClose")).All (l => l.Contains ("SetActive")));
+		List<string> eyes = log.Where (l => l.Contains ("/EyeClose")).Select (l => l.Substring (l.IndexOf ("/EyeClose"))).ToList ();
+		Assert.True (eyes.Count >= 4);
+		for (int i = 0; i + 1 < eyes.Count; i += 2)
+			Assert.Equal (eyes [i].Replace ("true", "false"), eyes [i + 1]);
 	}
 
 	[Fact]
@@ -153,8 +156,9 @@ public class GameTests
 		Assert.True (Music ().isPlaying);
 		Play ("press MainGAMEManager ReplayBTN", "wait 0.1");
 		Assert.True (Saw ("scene MainGame loaded"));
-		Play ("press MainGAMEManager pauseBTN", "press MainGAMEManager Home_BTN", "wait 0.1");
+		Play ("press MainGAMEManager Music_OffBTN", "press MainGAMEManager Home_BTN", "wait 0.1");
 		Assert.True (Saw ("scene Menu loaded"));
+		Assert.True (Music ().enabled && Music ().isPlaying);
 		Assert.Equal (1f, Music ().volume);
 	}
 

@@ -83,8 +83,7 @@ namespace UnityEngine
 	{
 		internal static readonly Dictionary<string, int> values = new Dictionary<string, int> ();
 
-		public static int GetInt (string key) { return GetInt (key, 0); }
-		public static int GetInt (string key, int defaultValue) { return values.TryGetValue (key, out int v) ? v : defaultValue; }
+		public static int GetInt (string key) { return values.TryGetValue (key, out int v) ? v : 0; }
 
 		public static void SetInt (string key, int value) {
 			values [key] = value;
