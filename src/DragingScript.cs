@@ -19,8 +19,8 @@ public class DragingScript : MonoBehaviour {
     void Start ()
     {
         StartCoroutine(w8(1));
-        if (tag != "Puzzle Piece1" || tag != "Puzzle Piece2" || tag != "Puzzle Piece3" || tag != "Puzzle Piece4" || tag != "Puzzle Piece5" ||
-            tag != "Puzzle Piece6" || tag != "Puzzle Piece7" || tag != "Puzzle Piece8") {
+        if (tag != "Puzzle Piece1" && tag != "Puzzle Piece2" && tag != "Puzzle Piece3" && tag != "Puzzle Piece4" && tag != "Puzzle Piece5" &&
+            tag != "Puzzle Piece6" && tag != "Puzzle Piece7" && tag != "Puzzle Piece8") {
             EyeBall = GameObject.Find("Eye Ball");
         }
    }
@@ -28,8 +28,8 @@ public class DragingScript : MonoBehaviour {
         switch (a) {
             case 1:
                 yield return new WaitForSeconds(0.3f);
-                if (tag != "Puzzle Piece1" || tag != "Puzzle Piece2" || tag != "Puzzle Piece3" || tag != "Puzzle Piece4" || tag != "Puzzle Piece5" ||
-            tag != "Puzzle Piece6" || tag != "Puzzle Piece7" || tag != "Puzzle Piece8") {
+                if (tag != "Puzzle Piece1" && tag != "Puzzle Piece2" && tag != "Puzzle Piece3" && tag != "Puzzle Piece4" && tag != "Puzzle Piece5" &&
+            tag != "Puzzle Piece6" && tag != "Puzzle Piece7" && tag != "Puzzle Piece8") {
                     startEyeBall = EyeBall.transform.position;
 
                 }
@@ -207,8 +207,8 @@ public class DragingScript : MonoBehaviour {
                 transform.localEulerAngles = new Vector3(0, 0, -90);
             }
 
-            if (tag != "Puzzle Piece1" || tag != "Puzzle Piece2" || tag != "Puzzle Piece3" || tag != "Puzzle Piece4" || tag != "Puzzle Piece5" ||
-            tag != "Puzzle Piece6" || tag != "Puzzle Piece7" || tag != "Puzzle Piece8") {
+            if (tag != "Puzzle Piece1" && tag != "Puzzle Piece2" && tag != "Puzzle Piece3" && tag != "Puzzle Piece4" && tag != "Puzzle Piece5" &&
+            tag != "Puzzle Piece6" && tag != "Puzzle Piece7" && tag != "Puzzle Piece8") {
                 EyeBall.transform.position = startEyeBall;
             }
             if (tag == "Puzzle Piece1" || tag == "Puzzle Piece2" || tag == "Puzzle Piece3" || tag == "Puzzle Piece4" || tag == "Puzzle Piece5" ||
@@ -243,7 +243,8 @@ public class DragingScript : MonoBehaviour {
         if(Input.GetButton("Fire1") && ABC == true ) {
             Vector2 pos =Camera.main.ScreenToWorldPoint(Input.mousePosition);
             transform.position = new Vector3(pos.x,pos.y,startPosition.z);
-            EyeBall.transform.position = transform.position/16;
+            if (EyeBall != null)
+                EyeBall.transform.position = transform.position/16;
         }
 
         if (IndictorChk) {

@@ -77,9 +77,13 @@ public class MainGAMEScript : MonoBehaviour {
 	int d =1;
 	int renrevik = 1;
 
+	// The latest blink loop and water cycle, as StopCoroutine needs the running one.
+	Coroutine startcooCO;
+	Coroutine pipeCO;
+
 	void Start(){
 		GameObject.Find ("SoundManager").GetComponent<SoundManager> ().chosse_your_patien_fun ();
-		StartCoroutine (startcoo());
+		startcooCO = StartCoroutine (startcoo());
 	}
 
 	/// <summary>
@@ -93,7 +97,7 @@ public class MainGAMEScript : MonoBehaviour {
 		yield return new WaitForSeconds (0.4f);
 		selectEYEclose [a].SetActive (false);
 		yield return new WaitForSeconds (1f);
-		StartCoroutine (startcoo());
+		startcooCO = StartCoroutine (startcoo());
 	}
 	void Update () {
 
@@ -125,7 +129,7 @@ public class MainGAMEScript : MonoBehaviour {
 	}
 
 	public void pipeFUN(){
-		StartCoroutine (pipe());
+		pipeCO = StartCoroutine (pipe());
 	}
 
 	public void Selction_panel_BTN(int a){
@@ -164,7 +168,7 @@ public class MainGAMEScript : MonoBehaviour {
 		PlayerPrefs.SetInt ("PlayerChoice", a);
 		PlayerPrefs.Save ();
 		pipeFUN ();
-		StopCoroutine (startcoo());
+		StopCoroutine (startcooCO);
 		GameObject.Find ("AdsInappManager").GetComponent<AdsInappManager> ().showInterstitialAd ();
 		onPROCESS =false;
 	}
@@ -221,8 +225,8 @@ public class MainGAMEScript : MonoBehaviour {
 	}
 
 	public void pipeENDCO(){
-		StopCoroutine (pipe());
-		StartCoroutine (pipe());
+		StopCoroutine (pipeCO);
+		pipeCO = StartCoroutine (pipe());
 	}
 
 	 /// <summary>

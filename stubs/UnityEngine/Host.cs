@@ -15,7 +15,7 @@ namespace UnityEngine
 {
 	public static class Host
 	{
-		internal class Routine
+		internal class Routine : Coroutine
 		{
 			internal MonoBehaviour owner;
 			internal IEnumerator body;
@@ -214,10 +214,11 @@ namespace UnityEngine
 			c.destroyed = true;
 		}
 
-		internal static void StartRoutine (MonoBehaviour owner, IEnumerator body) {
+		internal static Coroutine StartRoutine (MonoBehaviour owner, IEnumerator body) {
 			Routine r = new Routine { owner = owner, body = body };
 			routines.Add (r);
 			Advance (r);
+			return r;
 		}
 
 		static void Advance (Routine r) {

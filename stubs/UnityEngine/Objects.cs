@@ -125,10 +125,10 @@ namespace UnityEngine
 		internal bool started;
 
 		/// <summary>Runs at once up to the first yield; the rest resumes in later frames.</summary>
-		public void StartCoroutine (IEnumerator routine) { Host.StartRoutine (this, routine); }
+		public Coroutine StartCoroutine (IEnumerator routine) { return Host.StartRoutine (this, routine); }
 
-		/// <summary>Stops only the coroutine started with this same IEnumerator instance.</summary>
-		public void StopCoroutine (IEnumerator routine) { Host.routines.RemoveAll (r => r.body == routine); }
+		/// <summary>Stops the coroutine that StartCoroutine handed back.</summary>
+		public void StopCoroutine (Coroutine routine) { Host.routines.Remove (routine as Host.Routine); }
 
 		internal override void Awaken () { Host.Send (this, "Awake"); }
 	}

@@ -59,6 +59,12 @@ namespace UnityEngine
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
 
+	/// <summary>A running coroutine, as StartCoroutine hands it back for StopCoroutine.</summary>
+	public class Coroutine
+	{
+		internal Coroutine () { }
+	}
+
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
