@@ -74,16 +74,16 @@ public class MainGAMEScript : MonoBehaviour {
 	/// <summary>
 	/// Counts colseXRayPanel calls from 1; the panel closes once the count reaches 9.
 	/// </summary>
-	int d =1;
+	int xRayPieceCount =1;
 	int renrevik = 1;
 
 	// The latest blink loop and water cycle, as StopCoroutine needs the running one.
-	Coroutine startcooCO;
+	Coroutine blinkCO;
 	Coroutine pipeCO;
 
 	void Start(){
 		GameObject.Find ("SoundManager").GetComponent<SoundManager> ().chosse_your_patien_fun ();
-		startcooCO = StartCoroutine (startcoo());
+		blinkCO = StartCoroutine (blink());
 	}
 
 	/// <summary>
@@ -91,13 +91,13 @@ public class MainGAMEScript : MonoBehaviour {
 	/// blink comes about every 1.4 s. selectEYEclose must not be empty, because index 0 would then
 	/// be out of range.
 	/// </summary>
-	IEnumerator startcoo(){
+	IEnumerator blink(){
 		int a = Random.Range (0, selectEYEclose.Length);
 		selectEYEclose [a].SetActive (true);
 		yield return new WaitForSeconds (0.4f);
 		selectEYEclose [a].SetActive (false);
 		yield return new WaitForSeconds (1f);
-		startcooCO = StartCoroutine (startcoo());
+		blinkCO = StartCoroutine (blink());
 	}
 	void Update () {
 
@@ -168,7 +168,7 @@ public class MainGAMEScript : MonoBehaviour {
 		PlayerPrefs.SetInt ("PlayerChoice", a);
 		PlayerPrefs.Save ();
 		pipeFUN ();
-		StopCoroutine (startcooCO);
+		StopCoroutine (blinkCO);
 		GameObject.Find ("AdsInappManager").GetComponent<AdsInappManager> ().showInterstitialAd ();
 		onPROCESS =false;
 	}
@@ -184,16 +184,16 @@ public class MainGAMEScript : MonoBehaviour {
 	}
 
 	public void colseXRayPanel(){
-		d++;
-		// Example: d goes 2, 3 and so on; the eighth call makes it 9 and starts the close. Every
-		// later call also starts a close, because d keeps growing.
-		if (d >= 9) {
-			StartCoroutine (W8 (3));
+		xRayPieceCount++;
+		// Example: xRayPieceCount goes 2, 3 and so on; the eighth call makes it 9 and starts the
+		// close. Every later call also starts a close, because xRayPieceCount keeps growing.
+		if (xRayPieceCount >= 9) {
+			StartCoroutine (panelStep (3));
 		}
 	}
 
 	public void colsetoothFillUP(){
-		StartCoroutine (W8 (4));
+		StartCoroutine (panelStep (4));
 	}
 
 	public void fORWD_BTN_tray(){
@@ -233,7 +233,7 @@ public class MainGAMEScript : MonoBehaviour {
 	 /// Timed panel steps: 1 opens the filling panel and hides the object named "Spot"; 2 does
 	 /// nothing; 3 and 4 close the X-ray or filling panel, clear onPROCESS and show Smell again.
 	 /// </summary>
-	 IEnumerator W8(int a){
+	 IEnumerator panelStep(int a){
 		switch (a) {
 		case 1:
 			yield return new WaitForSeconds (0.8f);
@@ -274,8 +274,8 @@ public class MainGAMEScript : MonoBehaviour {
 			PANELGerms [a].GetComponent<Image> ().enabled = false;
 			PANELGerms [a].transform.GetChild (0).GetComponent<Image> ().enabled = true;
 		}
-		// The germ is hidden one second later in W9, so the swapped image shows first.
-		StartCoroutine (W9 (a));
+		// The germ is hidden one second later in hideGerm, so the swapped image shows first.
+		StartCoroutine (hideGerm (a));
 		switch (a) {
 		case 0:
 			germs1 = true;
@@ -292,7 +292,7 @@ public class MainGAMEScript : MonoBehaviour {
 		}
 	}
 
-	IEnumerator W9(int a){
+	IEnumerator hideGerm(int a){
 		yield return new WaitForSeconds (1);
 		PANELGerms [a].SetActive (false);
 		// Only the coroutine for the last of the four germs finds every flag set and closes the
@@ -305,7 +305,7 @@ public class MainGAMEScript : MonoBehaviour {
 	}
 
 	public void OpentoothFillUPPanel(){
-		StartCoroutine (W8(1));
+		StartCoroutine (panelStep(1));
 	}
 
 	public void Home_BTN(){
@@ -360,9 +360,9 @@ public class MainGAMEScript : MonoBehaviour {
 	public void examboard(int a){
 		EXAMBOARD.SetActive (true);
 		EXAMBOARD.transform.GetChild (a).GetComponent<Image> ().enabled = true;
-		StartCoroutine (abcd (a));
+		StartCoroutine (hideExamBoard (a));
 	}
-	IEnumerator abcd(int a){
+	IEnumerator hideExamBoard(int a){
 		yield return new WaitForSeconds (2);
 		EXAMBOARD.SetActive (false);
 		EXAMBOARD.transform.GetChild (a).GetComponent<Image> ().enabled = false;
@@ -372,53 +372,53 @@ public class MainGAMEScript : MonoBehaviour {
 	/// Set by REPLAYGAMEfun for step numbers 1 to 12; any other number is ignored, and repeated
 	/// numbers change nothing.
 	/// </summary>
-	bool A1,B1,C1,D1,E1,F1,G1,H1,I1,J1,K1,L1;
+	bool step1,step2,step3,step4,step5,step6,step7,step8,step9,step10,step11,step12;
 	public void REPLAYGAMEfun(int A){
 		switch (A) {
 		case 1:
-			A1 = true;
+			step1 = true;
 			break;
 		case 2:
-			B1 = true;
+			step2 = true;
 			break;
 		case 3:
-			C1 = true;
+			step3 = true;
 			break;
 		case 4:
-			D1 = true;
+			step4 = true;
 			break;
 		case 5:
-			E1 = true;
+			step5 = true;
 			break;
 		case 6:
-			F1 = true;
+			step6 = true;
 			break;
 		case 7:
-			G1 = true;
+			step7 = true;
 			break;
 		case 8:
-			H1 = true;
+			step8 = true;
 			break;
 		case 9:
-			I1 = true;
+			step9 = true;
 			break;
 		case 10:
-			J1 = true;
+			step10 = true;
 			break;
 		case 11:
-			K1 = true;
+			step11 = true;
 			break;
 		case 12:
-			L1 = true;
+			step12 = true;
 			break;
 		}
-		// The shine appears once every flag except B1 is set.
-		if(A1 && C1 && D1 && E1 && F1 && G1 && H1 && I1 && J1 && K1 && L1)
+		// The shine appears once every flag except step2 is set.
+		if(step1 && step3 && step4 && step5 && step6 && step7 && step8 && step9 && step10 && step11 && step12)
 		{ Particle_Systemshine.SetActive (true);
 		// Only when all twelve are set are the flags cleared and the button strip pushed out. The
 		// shine stays on, because nothing here turns it off.
-		if (A1&& B1 && C1 && D1 && E1 && F1 && G1 && H1 && I1 && J1 && K1 && L1) {
-			A1 = B1 = C1 = D1 = E1 = F1 = G1 = H1 = I1 = J1 = K1 = L1 = false;
+		if (step1&& step2 && step3 && step4 && step5 && step6 && step7 && step8 && step9 && step10 && step11 && step12) {
+			step1 = step2 = step3 = step4 = step5 = step6 = step7 = step8 = step9 = step10 = step11 = step12 = false;
 			BTNSCHK = true;
 			BTNs.GetComponent<Animation> ().Play ("BTNSOUTAnimation");
 			BTNs.transform.GetChild (0).GetComponent<Animation> ().Play ();
