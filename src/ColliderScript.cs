@@ -6,23 +6,23 @@ using UnityEngine.UI;
 public class ColliderScript : MonoBehaviour {
 
     bool PimpleCHK;
-    float b = 0.01f;
+    float shrinkStep = 0.01f;
     bool YellowishChk;
-    Color temp;
+    Color fadedColor;
     public bool WaterCHK = false;
 
 	// Update is called once per frame
 	void Update () {
         if (PimpleCHK) {
-            transform.localScale = new Vector3(transform.localScale.x - b, transform.localScale.y - b, 0);
+            transform.localScale = new Vector3(transform.localScale.x - shrinkStep, transform.localScale.y - shrinkStep, 0);
             if (transform.localScale.x < 0) {
                 Destroy(gameObject);
             }
         }
         if (YellowishChk) {
-            temp = GetComponent<Image>().color;
-            temp.a -= 0.02f;
-            GetComponent<Image>().color = temp;
+            fadedColor = GetComponent<Image>().color;
+            fadedColor.a -= 0.02f;
+            GetComponent<Image>().color = fadedColor;
         }
 	}
 
@@ -142,7 +142,7 @@ public class ColliderScript : MonoBehaviour {
             else {
                 col.GetComponent<Animation>().Play("Oxygen2Animation");
             }
-            StartCoroutine(W8(col.gameObject,1));
+            StartCoroutine(AfterTool(col.gameObject,1));
             GameObject.Find("MainGAMEManager").GetComponent<MainGAMEScript>().REPLAYGAMEfun(10);
         }
 
@@ -152,7 +152,7 @@ public class ColliderScript : MonoBehaviour {
             col.transform.GetChild(0).GetComponent<Image>().enabled = false;
             col.GetComponent<DragingScript>().BAckToPos();
             GetComponent<Animation>().Play();
-            StartCoroutine(W8(col.gameObject,2));
+            StartCoroutine(AfterTool(col.gameObject,2));
             GameObject.Find("MainGAMEManager").GetComponent<MainGAMEScript>().REPLAYGAMEfun(11);
             Handheld.Vibrate();
             if (PlayerPrefs.GetInt("PlayerChoice") == 0||PlayerPrefs.GetInt("PlayerChoice")==2) {
@@ -175,7 +175,7 @@ public class ColliderScript : MonoBehaviour {
                 GameObject.Find("Canvas").GetComponent<Animation>().Play("MouthCleaning2Animation");
             }
 
-            StartCoroutine(W8());
+            StartCoroutine(RestartWater());
             GameObject.Find("MainGAMEManager").GetComponent<MainGAMEScript>().REPLAYGAMEfun(12);
         }
 
@@ -184,11 +184,11 @@ public class ColliderScript : MonoBehaviour {
 
                 switch (tag) {
                     case "Teeth08":
-                        StartCoroutine(W7(1));
+                        StartCoroutine(PlayLater(1));
 
                         break;
                     case "Teeth07":
-                        StartCoroutine(W7(2));
+                        StartCoroutine(PlayLater(2));
 
                         break;
                 }
@@ -213,12 +213,12 @@ public class ColliderScript : MonoBehaviour {
             GameObject.Find("toothFillUP(1)").GetComponent<Animation>().Play("FillUPpanelFULLAnimation");
             GameObject.Find("MainGAMEManager").GetComponent<MainGAMEScript>().colsetoothFillUP();
             GetComponent<AudioSource>().Play();
-            StartCoroutine(W7(3));
+            StartCoroutine(PlayLater(3));
 
         }
     }
 
-    IEnumerator W7(int a) {
+    IEnumerator PlayLater(int a) {
         switch (a) {
             case 1:
                 yield return new WaitForSeconds(4.5f);
@@ -237,7 +237,7 @@ public class ColliderScript : MonoBehaviour {
     }
 
 
-    IEnumerator W8(GameObject a,int b) {
+    IEnumerator AfterTool(GameObject tool,int b) {
 
         switch (b) {
             case 1:
@@ -252,10 +252,10 @@ public class ColliderScript : MonoBehaviour {
             }
             yield return new WaitForSeconds(2f);
                 if (PlayerPrefs.GetInt("PlayerChoice") == 0) {
-                    a.GetComponent<Animation>().Play("OxygenBackAnimation");
+                    tool.GetComponent<Animation>().Play("OxygenBackAnimation");
                 }
                 else {
-                    a.GetComponent<Animation>().Play("OxygenBack2Animation");
+                    tool.GetComponent<Animation>().Play("OxygenBack2Animation");
                 }
                 GameObject.Find("MainGAMEManager").GetComponent<MainGAMEScript>().onPROCESS = false;
                 break;
@@ -268,7 +268,7 @@ public class ColliderScript : MonoBehaviour {
 
     }
 
-    IEnumerator W8() {
+    IEnumerator RestartWater() {
         yield return new WaitForSeconds(5.2f);
         GameObject.Find("water").GetComponent<Animation>().Play();
         GameObject.Find("MainGAMEManager").GetComponent<MainGAMEScript>().pipeFUN();
@@ -319,7 +319,7 @@ public class ColliderScript : MonoBehaviour {
 
         if (col.tag == "toothBrush" && tag == "Yellowish") {
             YellowishChk =false;
-            if (temp.a <=0) {
+            if (fadedColor.a <=0) {
                 Destroy(gameObject, 1);
             }
             transform.GetChild(0).GetComponent<ParticleSystem>().Stop();
