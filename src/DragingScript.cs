@@ -10,21 +10,21 @@ public class DragingScript : MonoBehaviour {
     Vector3 startEyeBall;
     bool plaierchk=true;
 
-        bool ABC;
-    bool IndictorChk=false;
+        bool dragging;
+    bool indicatorSpinning=false;
 
     GameObject EyeBall;
-    GameObject Indictionbar;
+    GameObject indicatorBar;
 
     void Start ()
     {
-        StartCoroutine(w8(1));
+        StartCoroutine(afterDelay(1));
         if (tag != "Puzzle Piece1" && tag != "Puzzle Piece2" && tag != "Puzzle Piece3" && tag != "Puzzle Piece4" && tag != "Puzzle Piece5" &&
             tag != "Puzzle Piece6" && tag != "Puzzle Piece7" && tag != "Puzzle Piece8") {
             EyeBall = GameObject.Find("Eye Ball");
         }
    }
-    IEnumerator w8(int a) {
+    IEnumerator afterDelay(int a) {
         switch (a) {
             case 1:
                 yield return new WaitForSeconds(0.3f);
@@ -48,7 +48,7 @@ public class DragingScript : MonoBehaviour {
             if (tag == "Puzzle Piece1" || tag == "Puzzle Piece2" || tag == "Puzzle Piece3" || tag == "Puzzle Piece4" || tag == "Puzzle Piece5" ||
             tag == "Puzzle Piece6" || tag == "Puzzle Piece7" || tag == "Puzzle Piece8") {
                 startPosition = transform.position;
-                ABC = true;
+                dragging = true;
 
                 startScale = transform.localScale;
                 switch (tag) {
@@ -82,14 +82,14 @@ public class DragingScript : MonoBehaviour {
             }
             if (tag == "toolDrill") {
                 startPosition = transform.position;
-                ABC = true;
+                dragging = true;
 
             }
         }
         if (!GameObject.Find("MainGAMEManager").GetComponent<MainGAMEScript>().onPROCESS) {
 
             startPosition = transform.position;
-            ABC = true;
+            dragging = true;
 
             if ("Spot" == tag || "toothBrush" == tag) {
                 transform.Rotate(new Vector3(0, 0, 90));
@@ -141,8 +141,8 @@ public class DragingScript : MonoBehaviour {
                 for (int i = 0; i < transform.GetChildCount(); i++) {
                     transform.GetChild(i).GetComponent<Image>().enabled = true;
                 }
-                IndictorChk = true;
-                Indictionbar = transform.GetChild(0).gameObject;
+                indicatorSpinning = true;
+                indicatorBar = transform.GetChild(0).gameObject;
 
             }
             if (tag == "oxygen" || tag == "plaier") {
@@ -182,15 +182,15 @@ public class DragingScript : MonoBehaviour {
 
     public void BAckToPos() {
         plaierchk = false;
-        StartCoroutine(w8(2));
+        StartCoroutine(afterDelay(2));
     }
 
     void Update () {
 
-        if (Input.GetMouseButtonUp(0) && ABC== true) {
+        if (Input.GetMouseButtonUp(0) && dragging== true) {
 
             transform.position = startPosition;
-            ABC = false;
+            dragging = false;
             try {
                 GetComponent<AudioSource>().Stop();
             }
@@ -221,7 +221,7 @@ public class DragingScript : MonoBehaviour {
                 for (int i = 0; i < transform.GetChildCount(); i++) {
                     transform.GetChild(i).GetComponent<Image>().enabled = false;
                 }
-                IndictorChk = false;
+                indicatorSpinning = false;
 
             }
 
@@ -240,15 +240,15 @@ public class DragingScript : MonoBehaviour {
 
         }
 
-        if(Input.GetButton("Fire1") && ABC == true ) {
+        if(Input.GetButton("Fire1") && dragging == true ) {
             Vector2 pos =Camera.main.ScreenToWorldPoint(Input.mousePosition);
             transform.position = new Vector3(pos.x,pos.y,startPosition.z);
             if (EyeBall != null)
                 EyeBall.transform.position = transform.position/16;
         }
 
-        if (IndictorChk) {
-            Indictionbar.transform.Rotate(new Vector3(0, 0,5));
+        if (indicatorSpinning) {
+            indicatorBar.transform.Rotate(new Vector3(0, 0,5));
         }
 
 	}
