@@ -75,7 +75,6 @@ public class MainGAMEScript : MonoBehaviour {
 	/// Counts colseXRayPanel calls from 1; the panel closes once the count reaches 9.
 	/// </summary>
 	int xRayPieceCount =1;
-	int renrevik = 1;
 
 	// The latest blink loop and water cycle, as StopCoroutine needs the running one.
 	Coroutine blinkCO;
