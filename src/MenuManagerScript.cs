@@ -41,18 +41,18 @@ public class MenuManagerScript : MonoBehaviour {
 		// Restores the volume lowered by PLAy_BTN and the music turned off by the game's toggle.
 		GameObject.Find ("MusicManager").GetComponent<AudioSource> ().volume = 1f;
 		GameObject.Find ("MusicManager").GetComponent<AudioSource> ().enabled =true;
-		StartCoroutine (W8());
+		StartCoroutine (titleVoiceLoop());
 		BTNs.GetComponent<Animation> ().Play ("ArrowInAnimation");
 	}
 	/// <summary>
 	/// Waits 1 s, plays the title voice, waits 5 s, and starts itself again, so the voice repeats
 	/// every 6 s.
 	/// </summary>
-	IEnumerator W8(){
+	IEnumerator titleVoiceLoop(){
 		yield return new WaitForSeconds (1);
 		GameObject.Find ("SoundManager").GetComponent<SoundManager> ().crazy_kids_dentist_fun ();
 		yield return new WaitForSeconds (5);
-		StartCoroutine (W8());
+		StartCoroutine (titleVoiceLoop());
 	}
 
 	public void PLAy_BTN(){
