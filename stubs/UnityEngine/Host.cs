@@ -130,12 +130,12 @@ namespace UnityEngine
 			now = 0;
 			frame = 0;
 			Quit = false;
-			SetInput (Vector3.zero, false);
+			SetInput (new Vector3 (), false);
 		}
 
 		internal static void Print (string who, string what) {
 			if (!loading)
-				Output ("[" + Time.time.ToString ("0.00", CultureInfo.InvariantCulture) + "] " + who + ": " + what);
+				Output ("[" + ((float)now).ToString ("0.00", CultureInfo.InvariantCulture) + "] " + who + ": " + what);
 		}
 
 		internal static void Quitting () {
